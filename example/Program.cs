@@ -36,15 +36,12 @@ public static class Program {
     // Spawns at 0, 0.5, 1 and 1.5 s, so that the fourth spawn reuses the oldest ball.
     static void Spawn (string mode, float value, float force) {
         OPexit exit = Scenes.BuildSpawner(mode, value, force);
-        for (int step = 0; step <= 4; step++) {
-            if (step < 4) {
-                exit.Spawn();
-            }
+        for (int step = 0; step < 4; step++) {
+            exit.Spawn();
             Print((step * 0.5).ToString("0.0", CultureInfo.InvariantCulture) + " s", exit.Pool);
-            if (step < 4) {
-                Scenes.Run(30);
-            }
+            Scenes.Run(30);
         }
+        Print("2.0 s", exit.Pool);
         exit.Pool.RemoveAll();
         Print("after RemoveAll", exit.Pool);
     }

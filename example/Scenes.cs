@@ -48,11 +48,12 @@ public static class Scenes {
         for (int z = 0; z < count; z++) {
             rows[z] = new char[count];
         }
+        // A pillar of grid cell x stands at x - side/2, and the first pillar's x is 1.
+        float half = (count + 2) / 2f;
         foreach (GameObject pillar in pillars) {
             Vector3 position = pillar.transform.position;
-            // A pillar of grid cell x stands at x - side/2, and the first pillar's x is 1.
-            int x = (int)Math.Round(position.x + (count + 2) / 2f) - 1;
-            int z = (int)Math.Round(position.z + (count + 2) / 2f) - 1;
+            int x = (int)Math.Round(position.x + half) - 1;
+            int z = (int)Math.Round(position.z + half) - 1;
             rows[z][x] = position.y < 0 ? '.' : '#';
         }
         return Array.ConvertAll(rows, row => new string(row));
