@@ -42,9 +42,15 @@ public class MazeGenerator : MonoBehaviour {
         // Caps the side so side*side fits in the pool, roughly side <= Number/side. Example:
         // Number 2500, side 55 gives 2500/55 = 45.
         if ((currentSize) > (PoolPillars.Number / currentSize)) {
-            // After this cap the side may turn even or very small; the code does not re-check
-            // either.
             currentSize = PoolPillars.Number / currentSize;
+            // The capped side is kept odd and at least five, so the walk from (2,2) stays inside
+            // the grid and reaches its last column.
+            if (currentSize % 2 == 0) {
+                currentSize--;
+            }
+            if (currentSize < 5) {
+                currentSize = 5;
+            }
         }
 
         Grid = new Cell[currentSize, currentSize];

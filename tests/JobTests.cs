@@ -58,6 +58,8 @@ public class JobTests {
     [InlineData(-3, 300, 5)]   // A size under 1 counts as 1, and four is added.
     [InlineData(4, 300, 9)]    // An even size is raised by one.
     [InlineData(50, 2500, 45)] // The pool's Number caps the side.
+    [InlineData(50, 2200, 39)] // A capped side is kept odd.
+    [InlineData(50, 100, 5)]   // A capped side is kept at least five.
     public void MazeSideFollowsTheSizeRules (int size, int number, int side) {
         Assert.Equal(side, Scenes.Rows(Scenes.BuildMaze(size, number).PoolPillars).Length + 2);
     }
