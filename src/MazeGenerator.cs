@@ -41,7 +41,7 @@ public class MazeGenerator : MonoBehaviour {
 
         // Caps the side so side*side fits in the pool, roughly side <= Number/side. Example:
         // Number 2500, side 55 gives 2500/55 = 45.
-        if ((currentSize) > (PoolPillars.Number / currentSize)) {
+        if (currentSize > PoolPillars.Number / currentSize) {
             currentSize = PoolPillars.Number / currentSize;
             // The capped side is kept odd and at least five, so the walk from (2,2) stays inside
             // the grid and reaches its last column.
