@@ -6,7 +6,7 @@ public class HeightDecreaser : MonoBehaviour {
     void Awake () {
         // Target is 1.5 units straight below wherever the pillar stands when this component is
         // added.
-        targetHeight = gameObject.transform.position + -Vector3.up * 1.5f;
+        targetHeight = gameObject.transform.position - Vector3.up * 1.5f;
     }
 
     void Update () {
