@@ -27,13 +27,13 @@ public class OPbase : MonoBehaviour {
             Number = 1;
         }
         _ArrayObjects = new GameObject[Number];
-        GenerationgOPObjectScript();
+        GenerateOPobjectScript();
         string tName = CheckName();
         // The time mode wins when both recall flags are set.
         if (!RecallBaseOnTime && !RecallBaseOnDistance) {
             for (int i = 0; i < Number; i++) {
                 // Every copy is made while Sample is still active and after
-                // GenerationgOPObjectScript, so each copy carries an OPobject.
+                // GenerateOPobjectScript, so each copy carries an OPobject.
                 GameObject temp = (GameObject)Instantiate(Sample, transform.position, Quaternion.identity);
                 temp.name = tName;
                 _ArrayObjects[i] = temp;
@@ -142,7 +142,7 @@ public class OPbase : MonoBehaviour {
         }
     }
     
-    private void GenerationgOPObjectScript () {
+    private void GenerateOPobjectScript () {
         OPobject temp = Sample.GetComponent<OPobject>();
         if (temp == null) {
             Sample.AddComponent<OPobject>();
